@@ -1,0 +1,19 @@
+using System;
+
+namespace SimpleJSON
+{
+	/// <summary>
+	/// Explicit numbers fix each tag's encoded value, so renumbering breaks data already written.
+	/// </summary>
+	public enum JSONBinaryTag
+	{
+		Array 			= 1,
+		Class 			= 2,
+		Value 			= 3,
+		IntValue 		= 4,
+		DoubleValue 	= 5,
+		BoolValue 		= 6,
+		FloatValue 		= 7,
+
+	}
+}
