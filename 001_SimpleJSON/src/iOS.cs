@@ -15,6 +15,7 @@ public class iOS : MonoBehaviour
 	static extern void _OpenMailCompose(string emailAddress);
 	public static void OpenMailCompose(string emailAddress)
 	{
+		_OpenMailCompose(emailAddress);
 	}
 
 	//
@@ -24,6 +25,7 @@ public class iOS : MonoBehaviour
 	static extern void _OpenMailComposeWithSubject(string emailAddress, string subject);
 	public static void OpenMailComposeWithSubject(string emailAddress, string subject)
 	{
+		_OpenMailComposeWithSubject(emailAddress, subject);
 	}
 
 	//
@@ -33,6 +35,7 @@ public class iOS : MonoBehaviour
 	static extern void _OpenMailComposeWithSubjectAndBody(string emailAddress, string subject, string body);
 	public static void OpenMailComposeWithSubjectAndBody(string emailAddress, string subject, string body)
 	{
+		_OpenMailComposeWithSubjectAndBody(emailAddress, subject, body);
 	}
 
 	//
@@ -42,6 +45,7 @@ public class iOS : MonoBehaviour
 	static extern void _MakePhoneCall(string telephoneNumber);
 	public static void MakePhoneCall(string telephoneNumber)
 	{
+		_MakePhoneCall(telephoneNumber);
 	}
 
 	//
@@ -51,6 +55,7 @@ public class iOS : MonoBehaviour
 	static extern void _MakeFaceTimeCall(string facetimeAddress);
 	public static void MakeFaceTimeCall(string facetimeAddress)
 	{
+		_MakeFaceTimeCall(facetimeAddress);
 	}
 
 	//
@@ -60,6 +65,7 @@ public class iOS : MonoBehaviour
 	static extern void _MakeSkypeCall(string skypeAddress);
 	public static void MakeSkypeCall(string skypeAddress)
 	{
+		_MakeSkypeCall(skypeAddress);
 	}
 
 	//
@@ -69,6 +75,7 @@ public class iOS : MonoBehaviour
 	static extern void _OpenLinkedInProfile(string linkedinAddress);
 	public static void OpenLinkedInProfile(string linkedinAddress)
 	{
+		_OpenLinkedInProfile(linkedinAddress);
 	}
 
 	//
@@ -78,6 +85,7 @@ public class iOS : MonoBehaviour
 	static extern void _ShowAlertView(string title, string message, string button);
 	public static void ShowAlertView(string title, string message, string button)
 	{
+		_ShowAlertView(title, message, button);
 	}
 
 	//
@@ -91,6 +99,7 @@ public class iOS : MonoBehaviour
 	/// </summary>
 	public static void ShowAlertView(string title, string message, string button1, string button2)
 	{
+		_ShowAlertViewTwoButton(title, message, button1, button2);
 	}
 
 	//
@@ -104,6 +113,7 @@ public class iOS : MonoBehaviour
 	/// </summary>
 	public static void ShowAlertView(string title, string message, string button1, string button2, string gameObjectString, string methodNameString)
 	{
+		_ShowAlertViewTwoButtonWithCallback(title, message, button1, button2, gameObjectString, methodNameString);
 	}
 
 	//
@@ -116,5 +126,6 @@ public class iOS : MonoBehaviour
 	/// </summary>
 	public static void ShowAlertViewWithTextField(string title, string message, string gameObjectString, string methodNameString)
 	{
+		_ShowAlertViewWithTextField(title, message, gameObjectString, methodNameString);
 	}
 }
