@@ -76,6 +76,9 @@ public static class Program {
 		if (target != null) target.gameObject.SendMessage("OnPress", down);
 		Engine.Frame();
 	}
+
+	// Frames until one moves nothing, starts no script and loads no scene; easing toward 0 takes
+	// some 500.
 	static void Settle() {
 		for (int frame = 0; frame < 1000; frame++) {
 			Engine.moved = false;
