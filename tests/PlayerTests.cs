@@ -59,14 +59,14 @@ public class PlayerTests {
 
 	[Fact]
 	public void AddTaskSavesItAndGivesAnEmptyFormOrOpensTheList() {
-		string[] screens = Play("tap Skip", "type TaskTitle Buy milk", "type TaskDescription two litres", "slide EffortSlider 0.2", "slide RewardSlider 0.9", "tap AcceptAndAddAnother",
-			"type TaskTitle Write report", "slide EffortSlider 0.8", "tap AcceptAndGenerate");
+		string[] screens = Play("tap Skip", "type TaskTitle Buy milk", "type TaskDescription two litres", "slide EffortSlider 0.2", "slide RewardSlider 1", "tap AcceptAndAddAnother",
+			"type TaskTitle Write report", "slide EffortSlider 0.56", "tap AcceptAndGenerate");
 		Assert.Contains("Effort: 3\nReward: 10", screens[5]);
 		Assert.Equal("scene 1\nTaskTitle> \nTaskDescription> \nEffort: 1\nReward: 1", screens[6].Split("\n[")[0]);
 		Assert.StartsWith("scene 2", screens[9]);
 		Task[] saved = TaskContainer.Load().tasks;
 		Assert.Equal(("Buy milk", "two litres", 3, 10), (saved[0].taskTitle, saved[0].taskDescription, saved[0].taskEffort, saved[0].taskReward));
-		Assert.Equal(("Write report", 9, 1), (saved[1].taskTitle, saved[1].taskEffort, saved[1].taskReward));
+		Assert.Equal(("Write report", 6, 1), (saved[1].taskTitle, saved[1].taskEffort, saved[1].taskReward));
 	}
 
 	[Fact]

@@ -71,6 +71,8 @@ public class CompleteListMaster : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// Start leaves rootPanel unset when it returns to scene 0 for want of a save file.
+		if (rootPanel == null) return;
 		for (int i = 0; i < screenContainers.Count; i ++) {
 			float positionX = (offset) + (rootPanel.width * i);
 			// Moves 20% of the remaining distance each frame, so the slide eases out and its speed

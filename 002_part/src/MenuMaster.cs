@@ -80,6 +80,8 @@ public class MenuMaster : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		// Start leaves rootPanel unset when it returns to scene 0 for want of a save file.
+		if (rootPanel == null) return;
 		for (int i = 0; i < screenContainers.Count; i ++) {
 			float positionX = (offset) + (rootPanel.width * i);
 			screenContainers[i].transform.localPosition = Vector3.Lerp(screenContainers[i].transform.localPosition, new Vector3(positionX, 0, 0), 0.2f);
