@@ -20,12 +20,8 @@ public class LC_Input {
 	
 	// returns one of the above enum values when a cardinal swipe happens 
 	public static SwipeGesture getSwipe() {
-		SwipeGesture swipe = SwipeGesture.None;
-		
 		// Only touch input is read; PCSwipe is never called here.
-		swipe = MobileSwipe();
-	
-		return swipe;
+		return MobileSwipe();
 	}
 	
 	static SwipeGesture MobileSwipe(){	
